@@ -1,0 +1,4 @@
+namespace BRADEDEX.Utils.HttpUtils
+{
+	public delegate void DownloadProgressHandler(object sender, DownloadEventArgs e);
+}
