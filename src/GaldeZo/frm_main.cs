@@ -633,6 +633,7 @@ namespace GaldeZo
 		// Eventhandler for tmr_get_printout
 		private void tmr_get_printout_Tick(object sender, System.EventArgs e)
 		{
+			btn_get_printout_Click(sender, e);
 		}
 
 		// Event handler for the save options
@@ -695,6 +696,10 @@ namespace GaldeZo
 				tb_FancierName.DataBindings.Add("Text", bindingSource1, "FancierName");
 				tb_FancierNumber.DataBindings.Add("Text", bindingSource1, "FancierNumber");
 				tb_FancierShort.DataBindings.Add("Text", bindingSource1, "FancierShort");
+				// Mono's bindings keep what they found while the data set was empty: rebind the boxes
+				// and the grid to each fancier and race that is read later.
+				_history.HistoryDataSet.Tables["fancier"].RowChanged += delegate { bindingSource1.ResetBindings(false); dataGridView3.DataSource = null; dataGridView3.DataSource = bindingSource2; cb_fancier.SelectedIndex = bindingSource1.Position; };
+				_history.HistoryDataSet.Tables["race"].RowChanged += delegate { cb_race.SelectedIndex = bindingSource3.Position; };
 
 			}
 			catch {}
