@@ -13,6 +13,7 @@ namespace GaldeZo
     {
         private readonly RichTextBox _box;
         private readonly PrintDocument _document = new PrintDocument();
+        private readonly StringFormat _oneLine = new StringFormat(StringFormatFlags.NoWrap);
         private string[][] _pages;
         private int _page;
         private int _line;
@@ -58,7 +59,7 @@ namespace GaldeZo
             string[] lines = _pages[_page];
             while (_line < lines.Length && y + lineHeight <= margins.Bottom)
             {
-                e.Graphics.DrawString(lines[_line++], _box.Font, Brushes.Black, new RectangleF(margins.Left, y, margins.Width, margins.Bottom - y), new StringFormat(StringFormatFlags.NoWrap));
+                e.Graphics.DrawString(lines[_line++], _box.Font, Brushes.Black, new RectangleF(margins.Left, y, margins.Width, margins.Bottom - y), _oneLine);
                 y += lineHeight;
             }
             if (_line == lines.Length)
