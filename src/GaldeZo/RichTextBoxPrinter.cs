@@ -6,7 +6,8 @@ using System.Windows.Forms;
 namespace GaldeZo
 {
     /// <summary>
-    /// Prints the text of a RichTextBox in the box's font, line by line within the page's margins.
+    /// Prints the text of a RichTextBox in the box's font, line by line within the page's margins: the
+    /// printable area that the printer leaves inside its edges.
     /// A form feed ('\f') starts a new page, and so does a full page.
     /// </summary>
     public class RichTextBoxPrinter
@@ -51,17 +52,20 @@ namespace GaldeZo
         private void Document_PrintPage(object sender, PrintPageEventArgs e)
         {
             // Draws in points, which the printers of Mono's System.Drawing use whatever the page
-            // unit; the margins come in hundredths of an inch.
+            // unit; the page comes in hundredths of an inch, and the graphics start at the printable
+            // area. Mono draws a font given in points a third larger, so the box's size is given
+            // in world units, which are points here too.
             e.Graphics.PageUnit = GraphicsUnit.Point;
-            RectangleF margins = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
+            RectangleF area = new RectangleF(0, 0, (e.PageBounds.Width - 2 * e.PageSettings.HardMarginX) * 0.72f, (e.PageBounds.Height - 2 * e.PageSettings.HardMarginY) * 0.72f);
             float lineHeight = _box.Font.GetHeight(e.Graphics);
-            float y = margins.Top;
+            float y = area.Top;
             string[] lines = _pages[_page];
-            while (_line < lines.Length && y + lineHeight <= margins.Bottom)
-            {
-                e.Graphics.DrawString(lines[_line++], _box.Font, Brushes.Black, new RectangleF(margins.Left, y, margins.Width, margins.Bottom - y), _oneLine);
-                y += lineHeight;
-            }
+            using (Font font = new Font(_box.Font.FontFamily, _box.Font.SizeInPoints, _box.Font.Style, GraphicsUnit.World))
+                while (_line < lines.Length && y + lineHeight <= area.Bottom)
+                {
+                    e.Graphics.DrawString(lines[_line++], font, Brushes.Black, new RectangleF(area.Left, y, area.Width, area.Bottom - y), _oneLine);
+                    y += lineHeight;
+                }
             if (_line == lines.Length)
             {
                 _page++;

@@ -41,7 +41,7 @@ namespace GaldeZo.Tests
         }
 
         [Fact]
-        public void RaceReport_PrintsEachBlockOf40ArrivalsFromANewPage()
+        public void RaceReport_Of45ArrivalsPrintsAsTwoPagesOfWholeRows()
         {
             StringBuilder history = new StringBuilder(Ui.History_txt.Substring(0, Ui.History_txt.IndexOf("\n7\t") + 1));
             for (int i = 1; i <= 45; i++)
@@ -50,11 +50,11 @@ namespace GaldeZo.Tests
             {
                 string[] pages = Print(form, "btn_crystal_report");
 
+                Assert.Equal(2, pages.Length);
                 Assert.Contains("Fancier:   Anna", pages[0]);
-                string[] lastBlock = pages.Where(page => page.Contains(Ring(41))).ToArray();
-                Assert.Equal(pages.Last(), Assert.Single(lastBlock));
-                Assert.All(Enumerable.Range(1, 45), i => Assert.Equal(i > 40, pages.Last().Contains(Ring(i))));
-                Assert.All(Enumerable.Range(1, 40), i => Assert.Contains(pages.Take(pages.Length - 1), page => page.Contains(Ring(i))));
+                Assert.All(Enumerable.Range(1, 45), i => Assert.Contains(Ring(i), pages[i > 40 ? 1 : 0]));
+                Assert.All(Enumerable.Range(1, 45), i => Assert.DoesNotContain(Ring(i), pages[i > 40 ? 0 : 1]));
+                Assert.Contains("|blue      |M     |", pages[1]);
                 Assert.Equal("", Ui.Get<System.Windows.Forms.RichTextBox>(form, "rtb_printout").Text);
             }
         }
