@@ -117,15 +117,38 @@ namespace GaldeZo.Tests
         }
 
         [Fact]
-        public void Update_OfItselfKeepsTheOldFileWithAnUnderscore()
+        public void UpdateAsync_ReportsAnAlteredOrFailedDownloadAndAMissingManifestAsAConnectionError()
         {
             File.WriteAllText(Path.Combine(_app, "GaldeZo.exe"), "old");
-            Release("GaldeZo.exe", "\\", "new");
+            Release("GaldeZo.exe", "\\", "new", "help.chm", "\\", "help");
+            _served["/GaldeZo/2.0/GaldeZo.exe"] = Encoding.ASCII.GetBytes("altered");
+            _served.Remove("/GaldeZo/2.0/help.chm");
+            DeploymentClient client = Client();
+            ManualResetEvent complete = new ManualResetEvent(false);
+            AutoResetEvent error = new AutoResetEvent(false);
+            client.UpdateComplete += (sender, e) => complete.Set();
+            client.ConnectionError += (sender, e) => error.Set();
+
+            client.UpdateAsync(false);
+            Assert.Equal(1, WaitHandle.WaitAny(new WaitHandle[] { complete, error }, 30000));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(_app, "GaldeZo.exe")));
+
+            _served.Remove("/GaldeZo/deployment.xml");
+            client.UpdateAsync(false);
+            Assert.Equal(1, WaitHandle.WaitAny(new WaitHandle[] { complete, error }, 30000));
+        }
+
+        [Fact]
+        public void Update_OfItselfKeepsTheOldFileWithAnUnderscoreAndAddsNewOnes()
+        {
+            File.WriteAllText(Path.Combine(_app, "GaldeZo.exe"), "old");
+            Release("GaldeZo.exe", "\\", "new", "GaldeZo.ja.dll", "\\", "added");
 
             Client().Update(true);
 
             Assert.Equal("new", File.ReadAllText(Path.Combine(_app, "GaldeZo.exe")));
             Assert.Equal("old", File.ReadAllText(Path.Combine(_app, "GaldeZo.exe_")));
+            Assert.Equal("added", File.ReadAllText(Path.Combine(_app, "GaldeZo.ja.dll")));
         }
     }
 }

@@ -112,8 +112,14 @@ namespace BRADEDEX.Deployment
             }
 			XmlSerializer serializer = new XmlSerializer(typeof(DeploymentInfo));
             tx_reader = new StreamReader(this._s_ApplicationRootDirectory + "\\tmp\\deployment.xml");
-			deploymentinfo = (DeploymentInfo)serializer.Deserialize(tx_reader);
-			tx_reader.Close();
+			try
+			{
+				deploymentinfo = (DeploymentInfo)serializer.Deserialize(tx_reader);
+			}
+			finally
+			{
+				tx_reader.Close();
+			}
 			this._di_RequiredFiles = deploymentinfo;
 
 			File.Delete(_s_ApplicationRootDirectory + "\\tmp\\deployment.xml");
@@ -244,7 +250,15 @@ namespace BRADEDEX.Deployment
 		private void WaitCallbackMethod(Object data)
 		{
 			bool b_self_update = Convert.ToBoolean(data);
-			this.Update(b_self_update);
+			try
+			{
+				this.Update(b_self_update);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("Could not update -> " + e.Message);
+				if (this.ConnectionError != null) ConnectionError(this, new EventArgs());
+			}
 		}
 
         /// <summary>
@@ -257,6 +271,7 @@ namespace BRADEDEX.Deployment
 		public void Update(bool b_self_update)
 		{
 			DeploymentInfo di = this.Get_DeploymentInfo();
+			Exception ex_failed = null;
 			if (di.s_fileversion == "0.1")
 			{    // Known file format ?
 				if (di.s_productname == this._s_Productname)
@@ -303,8 +318,8 @@ namespace BRADEDEX.Deployment
 								if (this.StartDownloadFile != null) StartDownloadFile(this, new DeploymentClientEventArgs(rf.s_name));
 								// Download file to tmp folder
                                 if (File.Exists(_s_ApplicationRootDirectory + "\\tmp\\" + rf.s_name)) File.Delete(_s_ApplicationRootDirectory + "\\tmp\\" + rf.s_name);
-								fd.ProgressChanged += new DownloadProgressHandler(fd_ProgressChanged);
                                 fd.Download(_s_ReleaseServer + "/" + _s_Productname + "/" + di.s_releaseversion + "/" + rf.s_name, _s_ApplicationRootDirectory + "\\tmp\\" + rf.s_name);
+                                if (!this.CheckFileVersion(_s_ApplicationRootDirectory + "\\tmp\\" + rf.s_name, rf.s_md5)) throw new IOException("Md5 of the downloaded file does not match deployment.xml");
 								if (!b_self_update)
 								{   // move file to installation folder
                                     File.Delete(_s_ApplicationRootDirectory + rf.s_location + rf.s_name);
@@ -313,13 +328,14 @@ namespace BRADEDEX.Deployment
 								else
 								{
                                     File.Delete(_s_ApplicationRootDirectory + rf.s_location + rf.s_name + "_");
-                                    File.Move(_s_ApplicationRootDirectory + rf.s_location + rf.s_name, _s_ApplicationRootDirectory + rf.s_location + rf.s_name + "_");
+                                    if (File.Exists(_s_ApplicationRootDirectory + rf.s_location + rf.s_name)) File.Move(_s_ApplicationRootDirectory + rf.s_location + rf.s_name, _s_ApplicationRootDirectory + rf.s_location + rf.s_name + "_");
                                     File.Move(_s_ApplicationRootDirectory + "\\tmp\\" + rf.s_name, _s_ApplicationRootDirectory + rf.s_location + rf.s_name);
 								}
 							}
 							catch (Exception e)
 							{
                                 Console.WriteLine("Could not download file " + rf.s_name + " ->" + e.Message);
+                                ex_failed = e;
 							}
 						}
                         else
@@ -338,6 +354,7 @@ namespace BRADEDEX.Deployment
 				Console.WriteLine("Could not handle file version " + di.s_fileversion);
 			}
 
+			if (ex_failed != null) throw ex_failed;
 			if (this.UpdateComplete != null) UpdateComplete(this, new EventArgs());
 		}
 
