@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Data;
+using System.Globalization;
 using System.IO;
 
 namespace GaldeZo
@@ -182,16 +183,14 @@ namespace GaldeZo
                             _dateTimeArrival = _dateTimeArrival.AddHours(Convert.ToDouble(stime[0]));
                             _dateTimeArrival = _dateTimeArrival.AddMinutes(Convert.ToDouble(stime[1]));
 
-                            // Only when the current culture formats doubles with a point are
-                            // commas replaced, so "12,951" parses as 12.951 seconds under that
-                            // culture.
-                            if (Convert.ToString(1.1).Contains('.'))                                                //quickfix, cause of false conversion of seconds. Could also be set by setting the OS to a double countryculture.
-                                stime[2] = stime[2].Replace(',', '.');                                              //Quickfix, cause of false conversion of seconds. Could also be set by setting the OS to a double countryculture.
+                            // Commas are replaced and the seconds are read with a decimal point whatever
+                            // the current culture, so "12,951" and "12.951" both give 12.951 seconds.
+                            stime[2] = stime[2].Replace(',', '.');                                              //Quickfix, cause of false conversion of seconds. Could also be set by setting the OS to a double countryculture.
 
                             stime[2] = stime[2].Replace('?', '0');                                                  // handles M1 output 00:00:0?.951 
                             // Fractional seconds are kept, e.g. "0?.951" becomes "00.951" and adds
                             // 0.951 seconds.
-                            _dateTimeArrival = _dateTimeArrival.AddSeconds(Convert.ToDouble(stime[2]));
+                            _dateTimeArrival = _dateTimeArrival.AddSeconds(Convert.ToDouble(stime[2], CultureInfo.InvariantCulture));
 
 
                             arrival["PigeonArrivalDateTime"] = _dateTimeArrival;
@@ -202,12 +201,10 @@ namespace GaldeZo
 
                             arrival["FancierShort"] = sArrivalFields[9];
 
-                            // currentRacenumber is at least 1 after each race and only grows, so
-                            // this branch is not taken in the shown flow and lastRacenumber stays
-                            // at its start value of 0.
-                            if (currentRacenumber == 0)
-                                int.TryParse(sArrivalFields[10], out lastRacenumber);
                             int buf;
+                            // Each race number that is an integer becomes the last used one.
+                            if (int.TryParse(sArrivalFields[10], out buf))
+                                lastRacenumber = buf;
                             // A race number that is not an integer is replaced by lastRacenumber,
                             // so the row always carries a numeric Racenumber.
                             if (!int.TryParse(sArrivalFields[10], out buf))    //Workaround for ES3. If unmatched, those pigeons would get racenumber/raceid set to 0, which can also result to a used race. 
@@ -234,11 +231,10 @@ namespace GaldeZo
                             string[] stime = sArrivalFields[3].Split(':');
                             _dateTimeArrival = _dateTimeArrival.AddHours(Convert.ToDouble(stime[0]));
                             _dateTimeArrival = _dateTimeArrival.AddMinutes(Convert.ToDouble(stime[1]));
-                            if (Convert.ToString(1.1).Contains('.'))                                  //quickfix, cause of false conversion of seconds. Could also be set by setting the OS to a double countryculture.
-                                stime[2] = stime[2].Replace(',', '.');                                //Quickfix, cause of false conversion of seconds. Could also be set by setting the OS to a double countryculture.
+                            stime[2] = stime[2].Replace(',', '.');                                //Quickfix, cause of false conversion of seconds. Could also be set by setting the OS to a double countryculture.
 
                             stime[2] = stime[2].Replace('?', '0');                                    // handles M1 output 00:00:0?.951 
-                            _dateTimeArrival = _dateTimeArrival.AddSeconds(Convert.ToDouble(stime[2]));
+                            _dateTimeArrival = _dateTimeArrival.AddSeconds(Convert.ToDouble(stime[2], CultureInfo.InvariantCulture));
 
 
                             arrival["PigeonArrivalDateTime"] = _dateTimeArrival;
@@ -253,6 +249,8 @@ namespace GaldeZo
                             int buf;
                             if (!int.TryParse(sArrivalFields[7], out buf)) //Workaround for ES3. If unmatched, those pigeons would get racenumber/raceid set to 0, which can also result to a used race. 
                                 sArrivalFields[7] = lastRacenumber.ToString(); //....to avoid overwriting, set them to last used racenumber. 
+                            else
+                                lastRacenumber = buf;
 
                             // This RaceID taken from the file is overwritten after the branch by
                             // the position-based RaceID.
@@ -280,10 +278,10 @@ namespace GaldeZo
                         string[] stime8 = sCheckinFields[3].Split(':');
                         _dateTimeArrival8 = _dateTimeArrival8.AddHours(Convert.ToDouble(stime8[0]));
                         _dateTimeArrival8 = _dateTimeArrival8.AddMinutes(Convert.ToDouble(stime8[1]));
-                        // Check-in seconds get no comma replacement, so they are parsed in
-                        // whatever decimal format the current culture expects.
+                        // Check-in seconds get no comma replacement; they are read with a decimal
+                        // point whatever the current culture.
                         stime8[2] = stime8[2].Replace('?', '0');                                                // handles M1 output 00:00:0?.951 
-                        _dateTimeArrival8 = _dateTimeArrival8.AddSeconds(Convert.ToDouble(stime8[2]));
+                        _dateTimeArrival8 = _dateTimeArrival8.AddSeconds(Convert.ToDouble(stime8[2], CultureInfo.InvariantCulture));
                         checkin["PigeonArrivalDateTime"] = _dateTimeArrival8;
                         // Check-ins always belong to fancier short name 1, the same value
                         // unmatched arrivals are moved to.

@@ -129,6 +129,12 @@ namespace GaldeZo
 			// This handler is called when the BRADEDEX M1 device is detached.
 			_commander.DeviceDetached += new EventHandler<CommanderEventArgs>(_commander_DeviceDetached);
 
+			// Select the language according to the local computers language
+			if(System.Globalization.CultureInfo.InstalledUICulture.TwoLetterISOLanguageName == "ja")
+				_selectedLanguage = "JP";
+			else
+				_selectedLanguage = "EN";
+
 			// Call the _commander_DeviceAttached method manually if a device
 			// is connected. The _commander_DeviceAttached method is called
 			// automatically only when hot plugging takes place.
@@ -137,11 +143,6 @@ namespace GaldeZo
 
 			// Connect to the data source
 			creat_bindings();
-			// Select the language according to the local computers language
-			if(System.Globalization.CultureInfo.InstalledUICulture.TwoLetterISOLanguageName == "ja")
-				_selectedLanguage = "JP";
-			else
-				_selectedLanguage = "EN";
 
             // The M3 device is watched alongside the M1 commander; both write into the same
             // _history data set.
@@ -348,7 +349,7 @@ namespace GaldeZo
 
                 System.Threading.Thread.Sleep(250);
                 trials++;
-            } while ((s.Length < 10) && (trials < 3));
+            } while ((s.Length <= 10) && (trials < 3));
 
             // Only text longer than ten characters counts as system data; anything shorter,
             // including an empty read, yields null so the caller skips the whole attach setup.
@@ -528,7 +529,10 @@ namespace GaldeZo
                 // Start Printing...
                 MyPrinter.Print(this);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
 
             // Render the RTB ineffective
             rtb_printout.Clear();
@@ -627,7 +631,10 @@ namespace GaldeZo
 				// Start Printing...
 				MyPrinter.Print(this);
 			}
-			catch{}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
 		}
 
 		// Eventhandler for tmr_get_printout
@@ -744,6 +751,7 @@ namespace GaldeZo
 				}
 				catch
 				{
+					MessageBox.Show(this, "Could not save file.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
 		}
@@ -815,8 +823,8 @@ namespace GaldeZo
 					// the clock; the counts go only to the console.
 					enable_buttons();
 				    _history.HistoryDataSet.Clear();
-                    System.IO.StreamReader sr = System.IO.File.OpenText(MyOpenFileDialog.FileName);
-                    _history.LoadFromString(sr.ReadToEnd());
+                    using (System.IO.StreamReader sr = System.IO.File.OpenText(MyOpenFileDialog.FileName))
+                        _history.LoadFromString(sr.ReadToEnd());
                     Console.WriteLine("Races: " + _history.HistoryDataSet.Tables["race"].Rows.Count.ToString());
                     Console.WriteLine("Arrivals: " + _history.HistoryDataSet.Tables["arrival"].Rows.Count.ToString());
 

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace GaldeZo.Tests
@@ -58,6 +60,23 @@ namespace GaldeZo.Tests
             Assert.Equal("DE012322456", arrival["PigeonRingNumber"]);
             Assert.Equal(new DateTime(2023, 6, 5, 9, 12, 30, 500), arrival["PigeonArrivalDateTime"]);
             Assert.Equal(new object[] { "red", "F", "3", "2", "0" }, new[] { "PigeonColor", "PigeonSex", "Racenumber", "FancierShort", "RaceID" }.Select(c => arrival[c]).ToArray());
+        }
+
+        [Fact]
+        public void Seconds_WithAPointAreReadAsSuchUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new DateTime(2023, 6, 5, 9, 12, 30, 951), Arrival(Fanciers + "2\t1.0\r\n" + Race + "7\tDE\t0123\t22\t456\t05.06.2023\t09:12:3?.951\tblue\tM\t2\t11\r\n")["PigeonArrivalDateTime"]);
+                Assert.Equal(new DateTime(2023, 6, 5, 9, 12, 30, 500), Arrival(Fanciers + "2\t0.9\r\n" + Race + "7\tDE012322456\t05.06.2023\t09:12:30.5\tred\tF\t2\t3\r\n")["PigeonArrivalDateTime"]);
+                Assert.Equal(new DateTime(2023, 6, 5, 6, 30, 10, 500), Arrival(Fanciers + Race + "8\tDE012322456\t05.06.2023\t06:30:10.5\r\n")["PigeonArrivalDateTime"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -117,6 +119,24 @@ namespace GaldeZo.Tests
                 Assert.StartsWith("時計 シリアルナンバー 4711", Ui.Status(form));
                 Assert.Equal("佐藤", Ui.Data(form).Tables["fancier"].Rows[0]["FancierName"]);
             }
+
+            // On a Japanese system a clock attached at the start is read the same way. Mono keeps
+            // the system's culture, InstalledUICulture, in this field.
+            FieldInfo installed = typeof(CultureInfo).GetField("default_current_culture", BindingFlags.NonPublic | BindingFlags.Static);
+            object system = installed.GetValue(null);
+            installed.SetValue(null, new CultureInfo("ja-JP"));
+            try
+            {
+                using (frm_main form = Ui.Open(dir))
+                {
+                    Assert.StartsWith("時計 シリアルナンバー 4711", Ui.Status(form));
+                    Assert.Equal("佐藤", Ui.Data(form).Tables["fancier"].Rows[0]["FancierName"]);
+                }
+            }
+            finally
+            {
+                installed.SetValue(null, system);
+            }
         }
 
         [Fact]
@@ -137,6 +157,19 @@ namespace GaldeZo.Tests
                 Ui.Click(form, "btn_open_file");
                 Assert.Equal(saved, Ui.Data(form).GetXml());
                 Assert.True(Ui.Get<Button>(form, "btn_crystal_report").Enabled);
+            }
+        }
+
+        [Fact]
+        public void Save_ToAPlaceThatCannotBeWrittenSaysSo()
+        {
+            using (frm_main form = Ui.Open(Ui.Clock("System.txt", Ui.System_txt, "History.txt", Ui.History_txt)))
+            {
+                bool told = false;
+                Ui.Answer("GaldeZo", box => { told = true; Ui.Press(box, "OK"); });
+                Ui.AnswerFileDialog("Save As", "Save", "/proc/history.xml");
+                Ui.Click(form, "btn_save_file");
+                Assert.True(told);
             }
         }
     }
