@@ -202,13 +202,13 @@ namespace GaldeZo
                             arrival["FancierShort"] = sArrivalFields[9];
 
                             int buf;
-                            // Each race number that is an integer becomes the last used one.
-                            if (int.TryParse(sArrivalFields[10], out buf))
-                                lastRacenumber = buf;
                             // A race number that is not an integer is replaced by lastRacenumber,
-                            // so the row always carries a numeric Racenumber.
+                            // so the row always carries a numeric Racenumber; one that is becomes
+                            // the last used one.
                             if (!int.TryParse(sArrivalFields[10], out buf))    //Workaround for ES3. If unmatched, those pigeons would get racenumber/raceid set to 0, which can also result to a used race. 
-                                sArrivalFields[10] = lastRacenumber.ToString();; //....to avoid overwriting, set them to last used racenumber. 
+                                sArrivalFields[10] = lastRacenumber.ToString(); //....to avoid overwriting, set them to last used racenumber. 
+                            else
+                                lastRacenumber = buf;
 
                             arrival["Racenumber"] = sArrivalFields[10];
                         }
