@@ -97,7 +97,7 @@ namespace GaldeZo
             bool FirmwareTooOld = false;
             int raceid = 0;
             int lastRacenumber = 0;
-            int currentRacenumber = 1;
+            int currentClocking = 1;
             for (int iLine = 0; iLine < Lines.Length; iLine++)
             {
                 string currline = Lines[iLine];
@@ -155,7 +155,7 @@ namespace GaldeZo
                         _dt_race.Rows.Add(race);
                         // Resets the clocking counter so arrivals of this race are numbered from 1
                         // again.
-                        currentRacenumber = 1;
+                        currentClocking = 1;
                         break;
                     case '7':
                         //Arrival
@@ -263,7 +263,7 @@ namespace GaldeZo
                         arrival["RaceID"] = raceid - 1;
                         // Clocking numbers arrivals and check-ins within the current race starting
                         // at 1, since each race record resets the counter.
-                        arrival["Clocking"] = currentRacenumber++;
+                        arrival["Clocking"] = currentClocking++;
                         _dt_arrival.Rows.Add(arrival);
                         break;
                     case '8':
@@ -271,18 +271,18 @@ namespace GaldeZo
                         string[] sCheckinFields =  currline.Split('\t');
                         DataRow checkin = _dt_arrival.NewRow();
                         checkin["PigeonRingNumber"] = sCheckinFields[1];
-                        string[] sdate8 = sCheckinFields[2].Split('.');
+                        string[] sCheckinDate = sCheckinFields[2].Split('.');
                         // Check-in dates have no all-zero guard, so "00.00.0000" throws here
                         // unlike in arrival lines.
-                        DateTime _dateTimeArrival8 = new DateTime(Convert.ToInt32(sdate8[2]), Convert.ToInt32(sdate8[1]), Convert.ToInt32(sdate8[0]));
-                        string[] stime8 = sCheckinFields[3].Split(':');
-                        _dateTimeArrival8 = _dateTimeArrival8.AddHours(Convert.ToDouble(stime8[0]));
-                        _dateTimeArrival8 = _dateTimeArrival8.AddMinutes(Convert.ToDouble(stime8[1]));
+                        DateTime _dateTimeCheckin = new DateTime(Convert.ToInt32(sCheckinDate[2]), Convert.ToInt32(sCheckinDate[1]), Convert.ToInt32(sCheckinDate[0]));
+                        string[] sCheckinTime = sCheckinFields[3].Split(':');
+                        _dateTimeCheckin = _dateTimeCheckin.AddHours(Convert.ToDouble(sCheckinTime[0]));
+                        _dateTimeCheckin = _dateTimeCheckin.AddMinutes(Convert.ToDouble(sCheckinTime[1]));
                         // Check-in seconds get no comma replacement; they are read with a decimal
                         // point whatever the current culture.
-                        stime8[2] = stime8[2].Replace('?', '0');                                                // handles M1 output 00:00:0?.951 
-                        _dateTimeArrival8 = _dateTimeArrival8.AddSeconds(Convert.ToDouble(stime8[2], CultureInfo.InvariantCulture));
-                        checkin["PigeonArrivalDateTime"] = _dateTimeArrival8;
+                        sCheckinTime[2] = sCheckinTime[2].Replace('?', '0');                                    // handles M1 output 00:00:0?.951 
+                        _dateTimeCheckin = _dateTimeCheckin.AddSeconds(Convert.ToDouble(sCheckinTime[2], CultureInfo.InvariantCulture));
+                        checkin["PigeonArrivalDateTime"] = _dateTimeCheckin;
                         // Check-ins always belong to fancier short name 1, the same value
                         // unmatched arrivals are moved to.
                         checkin["FancierShort"] = 1;
@@ -290,7 +290,7 @@ namespace GaldeZo
                         // number read from the file.
                         checkin["Racenumber"] = raceid - 1;
                         checkin["RaceID"] = raceid - 1;
-                        checkin["Clocking"] = currentRacenumber++;
+                        checkin["Clocking"] = currentClocking++;
                         _dt_arrival.Rows.Add(checkin);
                         break;
                 }
