@@ -141,10 +141,10 @@ namespace GaldeZo
                         //Race
                         string[] sRaceFields = currline.Split('\t');
                         DataRow race = _dt_race.NewRow();
-                        race["Racename"] = sRaceFields[1].Trim(); ;
+                        race["Racename"] = sRaceFields[1].Trim();
                         race["ReleaseDate"] = sRaceFields[2];
                         race["ReleaseTime"] = sRaceFields[3];
-                        race["ReleasePoint"] = sRaceFields[4].Trim(); ;
+                        race["ReleasePoint"] = sRaceFields[4].Trim();
                         race["ReleaseLatitude"] = sRaceFields[5];
                         race["ReleaseLongitude"] = sRaceFields[6];
                         race["Distance"] = sRaceFields[7].Trim();
