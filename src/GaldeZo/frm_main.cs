@@ -282,8 +282,8 @@ namespace GaldeZo
 				try
 				{
 					Encoding encoding = Encoding.GetEncoding("shift_jis");
-					byte[] utf8_bytes = _commander.Read_File_Binary("History.txt");
-					s = new String(encoding.GetChars(utf8_bytes));
+					byte[] shift_jis_bytes = _commander.Read_File_Binary("History.txt");
+					s = new String(encoding.GetChars(shift_jis_bytes));
 				}
 				catch
 				{
@@ -326,8 +326,8 @@ namespace GaldeZo
                     try
                     {
                         Encoding encoding = Encoding.GetEncoding("shift_jis");
-                        byte[] utf8_bytes = _commander.Read_File_Binary("System.txt");
-                        s = new String(encoding.GetChars(utf8_bytes));
+                        byte[] shift_jis_bytes = _commander.Read_File_Binary("System.txt");
+                        s = new String(encoding.GetChars(shift_jis_bytes));
                     }
                     catch
                     {
@@ -593,8 +593,8 @@ namespace GaldeZo
 					try
 					{
 						Encoding encoding = Encoding.GetEncoding("shift_jis");
-						byte[] utf8_bytes = _commander.Read_File_Binary("print.txt");
-						s = new String(encoding.GetChars(utf8_bytes));
+						byte[] shift_jis_bytes = _commander.Read_File_Binary("print.txt");
+						s = new String(encoding.GetChars(shift_jis_bytes));
 					}
 					catch
 					{
