@@ -387,7 +387,7 @@ namespace GaldeZo
             {
                 // Internal column names, not header texts, are written as captions; they are also
                 // used below to look up cells by name.
-                names[col] = datagridview.Rows[0].Cells[col].OwningColumn.Name.ToString();
+                names[col] = datagridview.Rows[0].Cells[col].OwningColumn.Name;
                 // The spreadsheet column letter comes from the column index: 0 gives 'A' (65), 1
                 // gives 'B', 4 gives 'E'.
                 row = (col + 65);
@@ -567,12 +567,12 @@ namespace GaldeZo
 				// Both handlers are called with null event arguments; they do not read them.
 				// Exceptions are swallowed so a missing M1 does not stop the M3 refresh, or the
 				// reverse.
-				_commander_DeviceAttached((object) sender, null);
+				_commander_DeviceAttached(sender, null);
 			}
 			catch{}
             try
             {
-                M3_DeviceConnected((object)sender, null);
+                M3_DeviceConnected(sender, null);
             }
             catch { }
         }
