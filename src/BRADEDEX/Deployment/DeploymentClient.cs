@@ -136,7 +136,7 @@ namespace BRADEDEX.Deployment
 		{
 			try
 			{
-				string s_FileHash = FileHasher.GetMD5Hash(s_FileName).ToString().ToUpper();
+				string s_FileHash = FileHasher.GetMD5Hash(s_FileName).ToUpper();
                 Console.WriteLine("Md5 of " + s_FileName + " is: " + s_FileHash);
 				if (s_FileHash == s_Md5)
 				{
@@ -362,7 +362,7 @@ namespace BRADEDEX.Deployment
 		{
 			if (this.DownloadStateChanged != null)
 			{
-				double perc = ((double)e.CurrentFileSize / (double)e.TotalFileSize) * 100;
+				double perc = ((double)e.CurrentFileSize / e.TotalFileSize) * 100;
 				this.DownloadStateChanged(this, new DeploymentClientEventArgs((int)perc));
 			}
 		}

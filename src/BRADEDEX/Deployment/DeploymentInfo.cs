@@ -42,9 +42,8 @@ namespace BRADEDEX.Deployment
 			set
 			{
 				if (value == null) return;
-				RequiredFiles[] elems = value;
 				listData.Clear();
-				foreach (RequiredFiles elm in elems)
+				foreach (RequiredFiles elm in value)
 					listData.Add(elm);
 			}
 		}
